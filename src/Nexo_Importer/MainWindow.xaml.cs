@@ -280,7 +280,7 @@ namespace Nexo_Importer
         private void przegladajButton_Click(object sender, RoutedEventArgs e)
         {
             OpenFileDialog dlg = new OpenFileDialog();            
-            dlg.Filter = "Wszystkie dostępne |*.xlsx;*.xls| Skoroszyt Excel (*.xlsx)|*.xlsx| Skoroszyt Excel 97-2003 (*.xls)|*.xls";
+            dlg.Filter = "Wszystkie dostępne |*.xlsx;*.xls;*.csv| Skoroszyt Excel (*.xlsx)|*.xlsx| Skoroszyt Excel 97-2003 (*.xls)|*.xls| Plik CSV (*.csv)|*.csv";
             dlg.FilterIndex = 1;
             dlg.RestoreDirectory = true;
 
@@ -316,7 +316,8 @@ namespace Nexo_Importer
                     GenerujListy();
                 }
                 // The file format is chosen by the last letter of the path: "s" for .xls read
-                // through OLE DB, "x" for .xlsx read through EPPlus.
+                // through OLE DB, "x" for .xlsx read through EPPlus, "v" for .csv read with the
+                // settings chosen in CsvSettingsForm.
                 if (path[path.Length - 1].Equals(('s')))
                 {
                     this.wczytajXLS(path, wyswietlajMessageBox);
@@ -324,6 +325,10 @@ namespace Nexo_Importer
                 else if (path[path.Length - 1].Equals(('x')))
                 {
                     wczytajXLSX(path, wyswietlajMessageBox);
+                }
+                else if (path[path.Length - 1].Equals(('v')))
+                {
+                    wczytajCSV(path, wyswietlajMessageBox);
                 }
                 zapiszSchematButton.IsEnabled = true;
                 otworzSchematButton.IsEnabled = true;
@@ -462,6 +467,25 @@ namespace Nexo_Importer
                     }
 
                     dTable = WorksheetToDataTable(excelPackage.Workbook.Worksheets[arkuszeCombo.SelectedIndex + 1]);
+                    PrzyporzadkujPolaDoKolumn();
+                }
+            }
+            catch (Exception ex)
+            {
+                if (wyswietlajMessageBox)
+                    MessageBox.Show(ex.Message);
+            }
+        }
+        private void wczytajCSV(String source, bool wyswietlajMessageBox = true)
+        {
+            dataGridView1.ItemsSource = null;
+
+            try
+            {
+                CsvSettingsForm form = new CsvSettingsForm(this, source);
+                if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    dTable = GetDataTableFromCsv(source, form.column, form.text, form.encode, CsvPierwszyHeader);
                     PrzyporzadkujPolaDoKolumn();
                 }
             }

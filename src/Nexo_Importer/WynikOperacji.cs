@@ -47,10 +47,11 @@ namespace Nexo_Importer {
                 if (wynikPodOperacji.Bledy != null && wynikPodOperacji.Bledy != "") {
                     Bledy = Bledy + "\n" + wynikPodOperacji.Bledy;
                 }
-                // These two values are always copied from the sub-result, even when it carries no
-                // messages.
-                CzyRozliczyc = wynikPodOperacji.CzyRozliczyc;
-                PW = wynikPodOperacji.PW;
+                // A true CzyRozliczyc and a non-empty PW are kept from any sub-result, so a later
+                // column does not reset them.
+                CzyRozliczyc = CzyRozliczyc || wynikPodOperacji.CzyRozliczyc;
+                if (!string.IsNullOrEmpty(wynikPodOperacji.PW))
+                    PW = wynikPodOperacji.PW;
             }
         }
     }

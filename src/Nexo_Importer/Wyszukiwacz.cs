@@ -923,6 +923,10 @@ namespace Nexo_Importer
                     if(panstwo != null)
                     {
                         podmiot.Dane.PanstwoRejestracji = panstwo;
+                        if (podmiot.Dane.AdresPodstawowy == null)
+                        {
+                            podmiot.DodajAdres();
+                        }
                         podmiot.Dane.AdresPodstawowy.Panstwo = panstwo;
                     }
                     else
