@@ -735,6 +735,7 @@ namespace Nexo_Importer
                             throw new Exception("Błąd podczas dodawania podmiotu: " + ex.Message);
                         }
                     }
+                    operacja.Nazwa = rozrachunek.Dane.Podmiot.NazwaSkrocona;
 
 
                     // The duplicate check runs only when it is switched on and the document number
