@@ -195,7 +195,7 @@ namespace Nexo_Importer
 
         private async Task Zaladuj()
         {
-            await Task.Run(() => webBrowser.Navigate(UstawieniaGlobalne.PromoLink));
+            await Dispatcher.InvokeAsync(() => webBrowser.Navigate(UstawieniaGlobalne.PromoLink));
         }
         private void kreatorWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
@@ -291,8 +291,10 @@ namespace Nexo_Importer
                     sciezkaTextBox.Text = dlg.FileName.ToString();
                     nazwaWczytanegoPlikuExcela = dlg.SafeFileName.ToString();
                     wczytajButton.IsEnabled = true;
-                    if (dlg.OpenFile() != null)
+                    System.IO.Stream plik = dlg.OpenFile();
+                    if (plik != null)
                     {
+                        plik.Dispose();
                         arkuszeCombo.Items.Clear();
                         wczytajButton_Click(sender, e);
                     }
@@ -415,6 +417,7 @@ namespace Nexo_Importer
                 // columns as text.
                 builder["Extended Properties"] = "Excel 8.0;HDR=YES;IMEX=1";
                 connectionString = builder.ConnectionString;
+                excelConn?.Close();
                 excelConn = new OleDbConnection(connectionString);
                 excelConn.Open();
                 dt1 = excelConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);

@@ -22,8 +22,7 @@ namespace Nexo_Importer
                 if (_WybranePole != value)
                 {
                     _WybranePole = value;
-                    // Listeners receive "ExcelCol" as the changed property name.
-                    FirePropertyChanged("ExcelCol");
+                    FirePropertyChanged("WybranePole");
                 }
             }
         }
@@ -43,8 +42,7 @@ namespace Nexo_Importer
                 if (_ListaPolTw != value)
                 {
                     _ListaPolTw = value;
-                    // Listeners receive "PolaTw" as the changed property name.
-                    FirePropertyChanged("PolaTw");
+                    FirePropertyChanged("ListaPolTw");
                 }
             }
         }

@@ -619,7 +619,7 @@ namespace Nexo_Importer
                         {
                             wartosc = wartosc.ToLower().Trim();
                             // Accepted values are tak/t/y/yes/true/1/wymagany for true and
-                            // nie/n/no/false/niewymagany for false. Anything else throws, so a
+                            // nie/n/no/false/0/niewymagany for false. Anything else throws, so a
                             // typo never silently picks a value.
                             if (wartosc == "tak" || wartosc == "t" || wartosc == "y" || wartosc == "yes" ||
                                 wartosc == "true" || wartosc == "1" || wartosc == "y" || wartosc == "wymagany")
@@ -627,7 +627,7 @@ namespace Nexo_Importer
                                 rozrachunek.Dane.WymagaRozliczeniaPodzielonaPlatnoscia = true;
                             }
                             else if (wartosc == "nie" || wartosc == "n" || wartosc == "no" ||
-                                wartosc == "false" || wartosc == "n" || wartosc == "niewymagany")
+                                wartosc == "false" || wartosc == "0" || wartosc == "niewymagany")
                             {
                                 rozrachunek.Dane.WymagaRozliczeniaPodzielonaPlatnoscia = false;
                             }
@@ -803,7 +803,15 @@ namespace Nexo_Importer
             {
                 IPodmiot podmiot = podmiotyManager.Znajdz(istniejacy);
 
-                UzupelnijDanekPodmiotu(podmiot, noweDane);
+                try
+                {
+                    UzupelnijDanekPodmiotu(podmiot, noweDane);
+                }
+                catch
+                {
+                    podmiot?.Dispose();
+                    throw;
+                }
 
                 if (podmiot.Zapisz())
                 {
@@ -840,7 +848,15 @@ namespace Nexo_Importer
                 podmiot.Dane.Sygnatura.PelnaSygnatura = preKh.Symbol;
             }
             
-            UzupelnijDanekPodmiotu(podmiot, preKh);
+            try
+            {
+                UzupelnijDanekPodmiotu(podmiot, preKh);
+            }
+            catch
+            {
+                podmiot.Dispose();
+                throw;
+            }
 
             if (podmiot.Zapisz())
             {
@@ -851,7 +867,9 @@ namespace Nexo_Importer
             else
             {
                 podmiot.WypiszBledy();
-                throw new Exception(Rozszerzenia.getBledy());
+                string bledy = Rozszerzenia.getBledy();
+                podmiot.Dispose();
+                throw new Exception(bledy);
             }
         }
 

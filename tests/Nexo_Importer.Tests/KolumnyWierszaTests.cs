@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using InsERT.Moria.Klienci;
 using Xunit;
 
@@ -20,6 +21,17 @@ namespace Nexo_Importer.Tests
             Assert.Equal("K-77", wynik.PW);
             Assert.True(wynik.CzyRozliczyc);
             Assert.Same(staly.Dane, wyszukiwacz.ZnajdzPodmiot(kontrahent, wynik.PW));
+        }
+
+        [Fact]
+        public void NowaListaPolIWybranePolePowiadamiajaWidok()
+        {
+            var schemat = new SchematRow();
+            var zmienione = new List<string>();
+            schemat.PropertyChanged += (s, e) => zmienione.Add(e.PropertyName);
+            schemat.ListaPolTw = new List<string> { "Kwota", "Dokument" };
+            schemat.WybranePole = "Kwota";
+            Assert.Equal(new[] { nameof(SchematRow.ListaPolTw), nameof(SchematRow.WybranePole) }, zmienione);
         }
 
         [Fact]

@@ -21,6 +21,15 @@ namespace Nexo_Importer.Tests
         }
 
         [Fact]
+        public void MppZeroZnaczyNiewymagany()
+        {
+            var rozrachunek = rozrachunki.Utworz();
+            wyszukiwacz.ZnajdzCeche("MPP", "1", new PreKontrahent(), rozrachunek);
+            wyszukiwacz.ZnajdzCeche("MPP", "0", new PreKontrahent(), rozrachunek);
+            Assert.False(rozrachunek.Dane.WymagaRozliczeniaPodzielonaPlatnoscia);
+        }
+
+        [Fact]
         public void NieaktywnaWalutaPasujeTylkoPelnaNazwa()
         {
             var rozrachunek = rozrachunki.Utworz();
