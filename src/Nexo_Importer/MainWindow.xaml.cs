@@ -573,7 +573,7 @@ namespace Nexo_Importer
 
         private void importButton_Click(object sender, RoutedEventArgs e)
         {
-            bool czyDokumentIKwota = false, czyDokument = false, czyKwota = false;
+            bool czyPoleKlucza = false, czyDokument = false, czyKwota = false;
             var WybranyKluczWyszukiwania = rozpoznajCombo.SelectedValue.ToString();
 
             // The chosen fields are copied into a fixed array of 350 entries, so a sheet with more
@@ -590,38 +590,38 @@ namespace Nexo_Importer
                 //sprawdź czy wybrano przynajmniej pole po którym można rozpoznawać podmiot
                 if ((WybranyKluczWyszukiwania == "NIP") && (schemat[i] == "Podmiot-NIP"))
                 {
-                    czyDokumentIKwota = true;
+                    czyPoleKlucza = true;
                     WyszukiwaczUstawienia.KluczWyszukiwania = EKluczWyszukiwania.NIP;
                 }
                 else if ((WybranyKluczWyszukiwania == "Symbol") && (schemat[i] == "Podmiot-Symbol"))
                 {
-                    czyDokumentIKwota = true;
+                    czyPoleKlucza = true;
                     WyszukiwaczUstawienia.KluczWyszukiwania = EKluczWyszukiwania.Symbol;
                 }
                 else if ((WybranyKluczWyszukiwania == "E-mail") && (schemat[i] == "Podmiot-Email"))
                 {
-                    czyDokumentIKwota = true;
+                    czyPoleKlucza = true;
                     WyszukiwaczUstawienia.KluczWyszukiwania = EKluczWyszukiwania.Email;
                 }
                 else if ((WybranyKluczWyszukiwania == "Nazwa") && (schemat[i] == "Podmiot-Nazwa"))
                 {
-                    czyDokumentIKwota = true;
+                    czyPoleKlucza = true;
                     WyszukiwaczUstawienia.KluczWyszukiwania = EKluczWyszukiwania.Nazwa;
                 }
                 else if ((WybranyKluczWyszukiwania == "Dowolne Pole Własne zwykłe") && (schemat[i] == "Podmiot-PW"))
                 {
-                    czyDokumentIKwota = true;
+                    czyPoleKlucza = true;
                     WyszukiwaczUstawienia.KluczWyszukiwania = EKluczWyszukiwania.PW;
                 }
                 // The loop stops early once the document, the amount and the search key have all
                 // been found. Any columns after that point are not copied into the array.
-                if(czyDokument && czyKwota && czyDokumentIKwota)
+                if(czyDokument && czyKwota && czyPoleKlucza)
                 {
                     break;
                 }
 
             }
-            if (!czyDokumentIKwota)
+            if (!czyPoleKlucza)
             {
                 if(sender != null)
                 MessageBox.Show("Nie ustawiono na schemacie pola, według którego rozpoznawany ma być podmiot.\n\nWybrałeś do rozpoznawania pole \"" + WybranyKluczWyszukiwania + "\" zatem na schemacie należy również takie pole wskazać.", 
@@ -701,9 +701,9 @@ namespace Nexo_Importer
                     // PrzyporzadkujPolaDoKolumn sets up.
                     for (int kol = 0; kol < dTable.Columns.Count; kol++)
                     {                
-                        string wartosc = (dataGridView1.Items[kol] as DGVRow).schemat.WybranePole;
-                        string schematJest = dTable.Rows[wiersz].ItemArray[kol].ToString();                             
-                        operacja.DodajBledyPodOperacji(wyszukiwacz.ZnajdzCeche(wartosc, schematJest, kontrahent, rozrachunek));                 
+                        string pole = (dataGridView1.Items[kol] as DGVRow).schemat.WybranePole;
+                        string wartosc = dTable.Rows[wiersz].ItemArray[kol].ToString();                             
+                        operacja.DodajBledyPodOperacji(wyszukiwacz.ZnajdzCeche(pole, wartosc, kontrahent, rozrachunek));                 
                     }
                     // The document number is copied into the report only after every column has
                     // been applied, because any column may have set it.
@@ -1195,10 +1195,10 @@ namespace Nexo_Importer
                         // throw on the indexer below.
                         if (wiersz > -1 && wiersz <= wiersze.Count)
                         {
-                            var ListaTw = ComboboxLista.FirstOrDefault(x => x == "---");
-                            if (ListaTw != null)
+                            var pustePole = ComboboxLista.FirstOrDefault(x => x == "---");
+                            if (pustePole != null)
                             {
-                                wiersze[wiersz].schemat.WybranePole = ListaTw;                                
+                                wiersze[wiersz].schemat.WybranePole = pustePole;                                
                                 dataGridView1.ItemsSource = null;
                                 dataGridView1.ItemsSource = wiersze;
                             }

@@ -23,8 +23,8 @@ namespace Nexo_Importer {
 
                 // Each participant goes through the IBusinessObject overload, so the walk never
                 // recurses into further participants.
-                foreach (var dataContext in bledneObiektySlownikowe)
-                    dataContext.WypiszBledy();
+                foreach (var uczestnik in bledneObiektySlownikowe)
+                    uczestnik.WypiszBledy();
             }
         }
 

@@ -302,7 +302,7 @@ namespace Nexo_Importer
                         if (!string.IsNullOrWhiteSpace(wartosc))
                         {
                             // The country is lowercased and trimmed here because
-                            // UzupelnijDanekPodmiotu compares it with the lowercased name and EU
+                            // UzupelnijDanePodmiotu compares it with the lowercased name and EU
                             // code of each country.
                             wartosc = wartosc.ToLower().Trim();
                             kh.Panstwo = wartosc;
@@ -743,7 +743,7 @@ namespace Nexo_Importer
                         throw new Exception("Pole Nazwa jest puste");
                     }
                     // The name key is compared with NazwaSkrocona, the same field that
-                    // UzupelnijDanekPodmiotu writes from kh.Nazwa.
+                    // UzupelnijDanePodmiotu writes from kh.Nazwa.
                     return podmiotyManager.Dane.Wszystkie().FirstOrDefault(x => x.Aktywny && x.NazwaSkrocona.ToLower() == wartosc); 
                 }
                 else if(WyszukiwaczUstawienia.KluczWyszukiwania == EKluczWyszukiwania.Email)
@@ -805,7 +805,7 @@ namespace Nexo_Importer
 
                 try
                 {
-                    UzupelnijDanekPodmiotu(podmiot, noweDane);
+                    UzupelnijDanePodmiotu(podmiot, noweDane);
                 }
                 catch
                 {
@@ -850,7 +850,7 @@ namespace Nexo_Importer
             
             try
             {
-                UzupelnijDanekPodmiotu(podmiot, preKh);
+                UzupelnijDanePodmiotu(podmiot, preKh);
             }
             catch
             {
@@ -878,7 +878,7 @@ namespace Nexo_Importer
         /// existing counterparty. The primary address is created the first time an address field
         /// needs it.
         /// </summary>
-        public void UzupelnijDanekPodmiotu(IPodmiot podmiot, PreKontrahent preKh)
+        public void UzupelnijDanePodmiotu(IPodmiot podmiot, PreKontrahent preKh)
         {
             try
             {
