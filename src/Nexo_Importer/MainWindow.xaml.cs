@@ -223,7 +223,7 @@ namespace Nexo_Importer
         private bool czyNipPoprawny(string nip)
         {
             var podmioty = sfera.PodajObiektTypu<InsERT.Moria.Klienci.IPodmioty>();
-            nip = nip.Replace(" ", "").Replace("-", "").ToString();
+            nip = nip.Replace(" ", "").Replace("-", "");
             var firma = podmioty.ZnajdzMojaFirme();
             if (firma.Dane.NIP.Contains(nip) || firma.Dane.NIPUE.Contains(nip))
                 return true;
@@ -288,8 +288,8 @@ namespace Nexo_Importer
             {
                 try
                 {
-                    sciezkaTextBox.Text = dlg.FileName.ToString();
-                    nazwaWczytanegoPlikuExcela = dlg.SafeFileName.ToString();
+                    sciezkaTextBox.Text = dlg.FileName;
+                    nazwaWczytanegoPlikuExcela = dlg.SafeFileName;
                     wczytajButton.IsEnabled = true;
                     System.IO.Stream plik = dlg.OpenFile();
                     if (plik != null)
@@ -320,15 +320,15 @@ namespace Nexo_Importer
                 // The file format is chosen by the last letter of the path: "s" for .xls read
                 // through OLE DB, "x" for .xlsx read through EPPlus, "v" for .csv read with the
                 // settings chosen in CsvSettingsForm.
-                if (path[path.Length - 1].Equals(('s')))
+                if (path[path.Length - 1].Equals('s'))
                 {
                     this.wczytajXLS(path, wyswietlajMessageBox);
                 }
-                else if (path[path.Length - 1].Equals(('x')))
+                else if (path[path.Length - 1].Equals('x'))
                 {
                     wczytajXLSX(path, wyswietlajMessageBox);
                 }
-                else if (path[path.Length - 1].Equals(('v')))
+                else if (path[path.Length - 1].Equals('v'))
                 {
                     wczytajCSV(path, wyswietlajMessageBox);
                 }
@@ -727,8 +727,7 @@ namespace Nexo_Importer
                     {
                         try
                         {
-                            var dodanyPodmiot = wyszukiwacz.DodajPodmiot(kontrahent);
-                            rozrachunek.Dane.Podmiot = dodanyPodmiot;
+                            rozrachunek.Dane.Podmiot = wyszukiwacz.DodajPodmiot(kontrahent);
                         }
                         catch(Exception ex)
                         {
@@ -870,7 +869,7 @@ namespace Nexo_Importer
         }
         private void PobierzUstawieniaZGUI()
         {
-            WyszukiwaczUstawienia.RodzajDomyslny = rodzajeCombo.Text.ToString();
+            WyszukiwaczUstawienia.RodzajDomyslny = rodzajeCombo.Text;
             WyszukiwaczUstawienia.UstawJakoRozliczone = ustawJakoRozliczoneCheckBox.IsChecked.Value;
             WyszukiwaczUstawienia.AktualizujDaneKontrahenta = aktualizujKhCheckBox.IsChecked.Value;
             WyszukiwaczUstawienia.KontrolaDuplikacji = kontrolaDuplikacjiCheckBox.IsChecked.Value;
@@ -1051,7 +1050,7 @@ namespace Nexo_Importer
                     {
                         // When the column counts differ and the user continues anyway, only the
                         // positions present in both are applied.
-                        if ((wiersze.Count) > i && (wczytanySchematDT.Columns.Count) > i)
+                        if (wiersze.Count > i && wczytanySchematDT.Columns.Count > i)
                         {
                             wiersze[i].schemat.WybranePole = wczytanySchematDT.Rows[0][i].ToString();
                         }

@@ -700,8 +700,7 @@ namespace Nexo_Importer
         /// </summary>
         private string CzyscDlaDecimal(string wartosc)
         {
-            wartosc = wartosc.ToLower().Trim().Replace(".", ",").Replace(" ", "").Replace("pln", "").Replace("zł", "");
-            return wartosc;
+            return wartosc.ToLower().Trim().Replace(".", ",").Replace(" ", "").Replace("pln", "").Replace("zł", "");
         }
 
 
